@@ -32,7 +32,8 @@ namespace Train.Stubs
 				byte[] data = new byte[256];
 				int count = stream.Read(data, 0, data.Length);
 				string message = Encoding.ASCII.GetString(data, 0, count);
-				string line = message.TrimEnd('\r', '\n') + (XorIsZero(message) ? "  checksum ok" : "  checksum wrong");
+				string text = message.TrimEnd('\r', '\n');
+				string line = text + (XorIsZero(text) ? "  checksum ok" : "  checksum wrong");
 				Console.WriteLine(line);
 				byte[] answer = Encoding.ASCII.GetBytes(line);
 				stream.Write(answer, 0, answer.Length);
@@ -41,14 +42,14 @@ namespace Train.Stubs
 		}
 
 		/// <summary>
-		/// True when the message is hex bytes whose XOR, the last byte included, is zero.
+		/// True when the text is hex bytes whose XOR, the last byte included, is zero.
 		/// </summary>
-		static bool XorIsZero(string message)
+		static bool XorIsZero(string text)
 		{
 			try
 			{
 				int xor = 0;
-				foreach (byte b in Convert.FromHexString(message.TrimEnd('\r', '\n')))
+				foreach (byte b in Convert.FromHexString(text))
 				{
 					xor ^= b;
 				}
