@@ -18,7 +18,7 @@ namespace Train
 			string responseData = String.Empty;
 			try
 			{
-				TcpClient client = new TcpClient(host, port);
+				using TcpClient client = new TcpClient(host, port);
 
 				Byte[] data = System.Text.Encoding.ASCII.GetBytes(Message);
 				NetworkStream stream = client.GetStream();
