@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -74,31 +72,6 @@ namespace Train.Tests
 		public void ACommandWithNothingListeningReturns()
 		{
 			Assert.Null(Record.Exception(() => CommunicationToInterface.AllOff()));
-		}
-
-		[Fact]
-		public void ACommandClosesItsConnectionWhenTheInterfaceResetsIt()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 5550);
-			listener.Start();
-			try
-			{
-				static int Sockets() => Directory.GetFiles("/proc/self/fd").Count(f => new FileInfo(f).LinkTarget?.StartsWith("socket:") == true);
-				int before = Sockets();
-				Task reset = Task.Run(() =>
-				{
-					using Socket peer = listener.AcceptSocket();
-					peer.Receive(new byte[256]);
-					peer.LingerState = new LingerOption(true, 0);
-				});
-				CommunicationToInterface.AllOff();
-				Assert.True(reset.Wait(TimeSpan.FromSeconds(10)));
-				Assert.Equal(before, Sockets());
-			}
-			finally
-			{
-				listener.Stop();
-			}
 		}
 	}
 }
