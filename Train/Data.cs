@@ -53,14 +53,14 @@ namespace Train
         /// <summary>
         /// XMl Datei für Eine Liste deren Tiefe 1 ist
         /// </summary>	
-        public void SaveAsXml(string Dir)
+        public void SaveAsXml(string FilePath)
         {
             // Uses the runtime type, while LoadFromXml always reads as Data; a file written from a
             // derived type gets extra content that Data does not describe.
             XmlSerializer Serializer = new XmlSerializer(this.GetType());
             // FileMode.Create truncates an existing file, so a serializer failure partway through
             // leaves an incomplete file behind.
-            using (Stream s = new FileStream(Dir, FileMode.Create))
+            using (Stream s = new FileStream(FilePath, FileMode.Create))
             {
                 Serializer.Serialize(s, this);
             }
@@ -69,11 +69,11 @@ namespace Train
         /// <summary>
         /// XMl Datei für Eine Liste deren Tiefe 1 ist
         /// </summary>	
-        public static Data LoadFromXml(string Dir)
+        public static Data LoadFromXml(string FilePath)
         {
             // Throws if the file is missing or its XML does not match Data.
             XmlSerializer Serializer = new XmlSerializer(typeof(Data));
-            using (Stream s = new FileStream(Dir, FileMode.Open, FileAccess.Read))
+            using (Stream s = new FileStream(FilePath, FileMode.Open, FileAccess.Read))
             {
                 Data Result = (Data)Serializer.Deserialize(s);
                 return Result;
